@@ -1,0 +1,20 @@
+using System;
+using System.Collections;
+using UnityEngine;
+
+public class CoroutineManager : SinglentonMonoBehaviour<CoroutineManager>
+{
+    /// <summary>
+    /// Runs the action once delay seconds have passed.
+    /// </summary>
+    public void RunAction(Action action, float delay)
+    {
+        StartCoroutine(runAction(action, delay));
+    }
+
+    IEnumerator runAction(Action action, float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        action();
+    }
+}

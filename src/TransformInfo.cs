@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// A transform's local position, rotation and scale, recorded to be put back later.
+/// </summary>
+[System.Serializable]
+public class TransformInfo
+{
+    public Vector3 localPosition;
+    public Quaternion localRotation;
+    public Vector3 localScale;
+
+    public TransformInfo(Transform _transform)
+    {
+        localPosition = _transform.localPosition;
+        localRotation = _transform.localRotation;
+        localScale = _transform.localScale;
+    }
+
+    public void Apply(Transform _transform)
+    {
+        _transform.localPosition = localPosition;
+        _transform.localRotation = localRotation;
+        _transform.localScale = localScale;
+    }
+}
