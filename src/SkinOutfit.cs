@@ -17,6 +17,8 @@ public class SkinItemInstance{
 	
 	public void ApplySkin(SkinItem skin){
 		skinItem = skin;
+		t = gameObject.transform;
+		parentLimb = GameObject.Find(skin.parentLimbName).transform;
 		// Reparent first so the local scale, rotation and position below are relative to the limb.
 		t.SetParent(parentLimb);
 		

@@ -38,8 +38,8 @@ public class UIHealthbar : MonoBehaviour
                 // add a time multiplier to slow it down relative to fps
                 value = Mathf.SmoothDamp(value, targetValue, ref smoothDamp, smoothTime * Time.deltaTime);         
 
-                // Height is the starting height times value, so 0.5 gives half height.
-                healthbarStrip.sizeDelta = new Vector2(startSizeDelta.x, startSizeDelta.y * value);
+                // Width is the starting width times value, so 0.5 gives half width, as in SetValueHard.
+                healthbarStrip.sizeDelta = new Vector2(startSizeDelta.x * value, startSizeDelta.y);
 
                 if(value < 0.01f)
                 {

@@ -1,6 +1,8 @@
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.Events;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -205,5 +207,67 @@ public class Tests
         player.position = new Vector3(3, 0, 0);
         Engine.Step(0.25f);
         Assert.Equal("(3.00, 1.00, -10.00)", cam.transform.position.ToString());
+    }
+
+    [Fact]
+    public void SkinItemGoesOnItsLimb()
+    {
+        SpriteRenderer limb = Make<SpriteRenderer>("bone_1");
+        SpriteRenderer item = Make<SpriteRenderer>("skinItem");
+        Sprite sprite = new Sprite();
+        new SkinItemInstance { gameObject = item.gameObject }.ApplySkin(new SkinItem
+        {
+            parentLimbName = "bone_1", localPosition = new Vector3(0, 1, 0), localRotation = Quaternion.Euler(0, 0, 45),
+            localScale = new Vector3(2, 2, 1), sprite = sprite, color = Color.green, sortingOrder = 3
+        });
+        Assert.Same(limb.transform, item.transform.parent);
+        Assert.Equal("(0.00, 1.00, 0.00) (2.00, 2.00, 1.00)", $"{item.transform.localPosition} {item.transform.localScale}");
+        Assert.Equal(45, item.transform.localRotation.eulerAngles.z, 3);
+        Assert.Equal((sprite, Color.green, 3), (item.sprite, item.color, item.sortingOrder));
+        Assert.False(limb.enabled);
+    }
+
+    [Fact]
+    public void PropertyDisplayerShowsWritesAndHides()
+    {
+        var property = new OutfitSerializableFloatProperty("speed", 1.5f);
+        OutfitTextPropertyDisplayer displayer = Make<OutfitTextPropertyDisplayer>("speedDisplayer");
+        displayer.propertyName = "speed";
+        Text text = displayer.propertyValueText = Make<Text>("speedText");
+        Image icon = displayer.propertyIcon = Make<Image>("speedIcon");
+        Assert.Equal(property.GetPropertyName(), displayer.PropertyName());
+        displayer.ShowProperty(true);
+        Assert.True(text.enabled && icon.enabled);
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        displayer.SetPropertyValue(property.GetValue());
+        Assert.Equal("1.50", text.text);
+        displayer.ShowProperty(false);
+        Assert.False(text.enabled || icon.enabled);
+    }
+
+    [Fact]
+    public void HealthbarScalesWidthEasesAndHidesWhenEmpty()
+    {
+        UIHealthbar bar = Make<UIHealthbar>("healthbar");
+        RectTransform strip = bar.healthbarStrip = new GameObject("healthStrip").AddComponent<RectTransform>();
+        strip.sizeDelta = new Vector2(200, 20);
+        Image image = strip.gameObject.AddComponent<Image>();
+        Engine.Step(0.25f);
+        bar.SetValueHard(0.5f);
+        Assert.Equal((100f, 20f), (strip.sizeDelta.x, strip.sizeDelta.y));
+        bar.SetValue(0.2f);
+        Engine.Step(0.25f);
+        Assert.InRange(strip.sizeDelta.x, 40.01f, 99.99f);
+        Assert.Equal(20, strip.sizeDelta.y);
+        Run(2);
+        float width = strip.sizeDelta.x;
+        Assert.InRange(width, 38, 42);
+        Run(1);
+        Assert.Equal(width, strip.sizeDelta.x);
+        bar.SetValue(1.4f);
+        Assert.Equal(1, bar.targetValue);
+        bar.SetValue(0);
+        Run(2);
+        Assert.False(image.enabled);
     }
 }

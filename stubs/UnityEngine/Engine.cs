@@ -64,6 +64,7 @@ namespace UnityEngine
 
     public class GameObject
     {
+        static readonly List<GameObject> scene = new List<GameObject>();
         readonly List<Component> components = new List<Component>();
 
         public string name;
@@ -75,7 +76,10 @@ namespace UnityEngine
         {
             this.name = name;
             AddComponent<Transform>();
+            scene.Add(this);
         }
+
+        public static GameObject Find(string name) => scene.Find(g => g.name == name);
 
         public void SetActive(bool value) => activeSelf = value;
 
