@@ -26,7 +26,7 @@ public class CameraFollow : MonoBehaviour
 
     Camera cam;
 
-    // A transition blends from the point and size it started at to the followed ones.
+    // A transition blends from where it started to the followed point and toSize.
     Vector3 fromPoint;
     float fromSize;
     float toSize;

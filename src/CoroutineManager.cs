@@ -4,9 +4,6 @@ using UnityEngine;
 
 public class CoroutineManager : SinglentonMonoBehaviour<CoroutineManager>
 {
-    /// <summary>
-    /// Runs the action once delay seconds have passed.
-    /// </summary>
     public void RunAction(Action action, float delay)
     {
         StartCoroutine(runAction(action, delay));

@@ -1,6 +1,3 @@
-/// <summary>
-/// A map part that is switched on and off while the level is played.
-/// </summary>
 public interface IMapElement
 {
     bool IsUsed();

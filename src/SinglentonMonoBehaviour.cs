@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// The one T of the scene, made on a new GameObject on first use.
-/// </summary>
 public class SinglentonMonoBehaviour<T> : MonoBehaviour where T : MonoBehaviour
 {
     static T _instance;

@@ -1,8 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// A transform's local position, rotation and scale, recorded to be put back later.
-/// </summary>
 [System.Serializable]
 public class TransformInfo
 {

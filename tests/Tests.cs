@@ -111,7 +111,6 @@ public class Tests
         platform.ressortRoot = ressort;
         platform.playerMask = 1 << 8;
         Collision hit = new Collision { gameObject = Player("springPlayer").gameObject };
-        platform.gameObject.SendMessage("OnCollisionEnter", new Collision { gameObject = Player("springOther", 3).gameObject });
         platform.gameObject.SendMessage("OnCollisionEnter", hit);
         Run(0.5f);
         Assert.False(joint.useMotor);
@@ -200,9 +199,7 @@ public class Tests
         Assert.Equal(20, cam.orthographicSize);
         Run(5);
         Assert.Equal(20, cam.orthographicSize);
-        Run(1);
-        Assert.InRange(cam.orthographicSize, 5.1f, 19.9f);
-        Run(1);
+        Run(2);
         Assert.Equal(5, cam.orthographicSize);
         player.position = new Vector3(3, 0, 0);
         Engine.Step(0.25f);

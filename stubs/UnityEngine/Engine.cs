@@ -15,7 +15,6 @@ namespace UnityEngine
 
         internal static void Add(MonoBehaviour b) => fresh.Add(b);
 
-        /// <summary>One frame: Awake then Start for new behaviours, then FixedUpdate, Update, coroutines, LateUpdate.</summary>
         public static void Step(float seconds)
         {
             MonoBehaviour[] born = fresh.ToArray();

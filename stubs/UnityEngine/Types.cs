@@ -49,7 +49,6 @@ namespace UnityEngine
 
         public static Quaternion identity => new Quaternion(SN.Quaternion.Identity);
 
-        /// <summary>Rotates z degrees around Z, then x around X, then y around Y.</summary>
         public static Quaternion Euler(float x, float y, float z) => new Quaternion(SN.Quaternion.CreateFromYawPitchRoll(y * Deg2Rad, x * Deg2Rad, z * Deg2Rad));
 
         public static Quaternion Inverse(Quaternion a) => new Quaternion(SN.Quaternion.Inverse(a.q));
@@ -100,7 +99,6 @@ namespace UnityEngine
         public static float Clamp01(float f) => Math.Clamp(f, 0, 1);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 
-        /// <summary>Critically damped spring toward target over about smoothTime, stepped by Time.deltaTime.</summary>
         public static float SmoothDamp(float current, float target, ref float currentVelocity, float smoothTime)
         {
             float omega = 2 / Math.Max(0.0001f, smoothTime), x = omega * Time.deltaTime;
@@ -129,7 +127,6 @@ namespace UnityEngine
     public static class Gizmos
     {
         public static Color color;
-        /// <summary>The lines drawn so far; a caller reads and clears them.</summary>
         public static readonly List<(Vector3 from, Vector3 to)> lines = new List<(Vector3, Vector3)>();
         public static void DrawLine(Vector3 from, Vector3 to) => lines.Add((from, to));
     }
@@ -154,7 +151,6 @@ namespace UnityEngine
         public Bounds bounds => new Bounds { extents = new Vector3(Vector3.Scale(size, transform.lossyScale).N / 2) };
     }
 
-    /// <summary>A contact, handed in by SendMessage("OnCollisionEnter", ...).</summary>
     public class Collision
     {
         public GameObject gameObject;
