@@ -25,11 +25,10 @@ public class Swings : MonoBehaviour {
 		for(int i = 0; i < swingsPieces.Length; i++)
 		{
 			swingsPieces[i].isKinematic = !activate;
-
-			// This fires once per piece, not once per call, and not at all with no pieces.
-			if(onActivateEvent != null)
-				onActivateEvent.Invoke();
 		}
+
+		if(onActivateEvent != null)
+			onActivateEvent.Invoke();
 	}
 
 	public void LevelReset()

@@ -41,10 +41,7 @@ public class UIHealthbar : MonoBehaviour
                 // Width is the starting width times value, so 0.5 gives half width, as in SetValueHard.
                 healthbarStrip.sizeDelta = new Vector2(startSizeDelta.x * value, startSizeDelta.y);
 
-                if(value < 0.01f)
-                {
-                    healthbarStrip.GetComponent<Image>().enabled = false;
-                }
+                healthbarStrip.GetComponent<Image>().enabled = value >= 0.01f;
             } 
         }
     }
@@ -54,6 +51,7 @@ public class UIHealthbar : MonoBehaviour
         calculate = false;
         value = _value;
         healthbarStrip.sizeDelta = new Vector2(startSizeDelta.x * value, startSizeDelta.y);
+        healthbarStrip.GetComponent<Image>().enabled = value >= 0.01f;
     }
 
     public void SetValue(float _value)

@@ -167,7 +167,7 @@ public class Tests
         Rigidbody piece = Make<Rigidbody>("swingPiece");
         piece.isKinematic = true;
         piece.transform.localPosition = new Vector3(1, 2, 0);
-        swings.swingsPieces = new[] { piece };
+        swings.swingsPieces = new[] { piece, piece };
         int activated = 0;
         swings.onActivateEvent = new UnityEvent();
         swings.onActivateEvent.AddListener(() => activated++);
@@ -266,5 +266,12 @@ public class Tests
         bar.SetValue(0);
         Run(2);
         Assert.False(image.enabled);
+        bar.SetValue(1);
+        Run(2);
+        Assert.True(image.enabled);
+        bar.SetValue(0);
+        Run(2);
+        bar.SetValueHard(1);
+        Assert.True(image.enabled);
     }
 }
