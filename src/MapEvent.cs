@@ -54,7 +54,7 @@ public class MapEvent : MonoBehaviour, ILevelRestartable
                 // stay or exit cannot fire until the enter delay has elapsed.
                 mapEvent.isInvokingSomeEvent = true;
 
-                SinglentonMonoBehaviour<CoroutineManager>.instance.RunAction(() =>
+                CoroutineManager.instance.RunAction(() =>
                 {
                     if (actionEvent != null)
                         actionEvent.Invoke();
