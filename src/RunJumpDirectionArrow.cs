@@ -23,7 +23,7 @@ public class RunJumpDirectionArrow : MonoBehaviour {
 	public void SetArrowDirection(Vector3 direction)
 	{
 		// The arrow model points along local +X, so this rotates +X onto the given direction.
-		arrowObject.rotation = Quaternion.FromToRotation(new Vector3(1, 0, 0).normalized, direction);
+		arrowObject.rotation = Quaternion.FromToRotation(Vector3.right, direction);
 	}
 
 

@@ -32,7 +32,7 @@ namespace UnityEngine
         internal Vector3(SN.Vector3 v) : this(v.X, v.Y, v.Z) { }
         internal SN.Vector3 N => new SN.Vector3(x, y, z);
 
-        public Vector3 normalized => new Vector3(SN.Vector3.Normalize(N));
+        public static Vector3 right => new Vector3(1, 0, 0);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.N + b.N);
         public static Vector3 operator -(Vector3 a, Vector3 b) => new Vector3(a.N - b.N);
         public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.N * b.N);
